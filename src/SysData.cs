@@ -11,7 +11,7 @@ namespace WelneLor
     /// </summary>
     public class SysData
     {
-        static string datasource = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + AppDomain.CurrentDomain.BaseDirectory + "\\Data\\SysData.mdb";
+        internal static string datasource = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + AppDomain.CurrentDomain.BaseDirectory + "\\Data\\SysData.mdb";
         static readonly object thisLock = new object();
        
         public SysData()

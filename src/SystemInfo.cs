@@ -51,7 +51,7 @@ namespace WelneLor
         public static bool loadzcservice()
         {
             bool flag = false;
-            System.Data.DataTable dt = DBHelper.WData("select * from pass  ");
+            System.Data.DataTable dt = SysData.WData("select * from pass  ");
             if (dt.TableName == "ok")
             {
                 flag = true;

@@ -38,7 +38,7 @@ namespace WelneLor
         /// <returns></returns>
         public static string login(string username, string password)
         {
-            userTable = DBHelper.WData("select * from sysuser where state=1 and susername='" + (username ?? "").Replace("'", "''") + "'");
+            userTable = SysData.WData("select * from sysuser where state=1 and susername='" + (username ?? "").Replace("'", "''") + "'");
             if (userTable.TableName != "ok") return "系统错误读取数据异常。";
             else if (userTable.Rows.Count == 0) return "用户名不存在。";
             else

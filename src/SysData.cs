@@ -113,7 +113,7 @@ namespace WelneLor
             string SetQuery = "select * from style where type ='" + Esc(SetName) + "'";
             DataTable _queryresult = SysData.WData(SetQuery);
 
-            if (_queryresult.Rows.Count == 0)
+            if (_queryresult.Rows.Count == 0 && SetName != "标准")
             {
                 _queryresult = GetSysSet("标准");
                 foreach (DataRow f in _queryresult.Rows)
@@ -121,7 +121,14 @@ namespace WelneLor
                     f["type"] = SetName;
                 }
 
-                insertSysset(_queryresult);
+                string _inserted = insertSysset(_queryresult);
+                if (_inserted != "ok")
+                {
+                    _queryresult = new DataTable("err");
+                    _queryresult.Columns.Add("Error");
+                    _queryresult.Rows.Add(_inserted);
+                    return _queryresult;
+                }
                 _queryresult = SysData.WData(SetQuery);
             }
             

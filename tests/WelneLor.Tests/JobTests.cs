@@ -99,6 +99,9 @@ public class JobTests
         Assert.Equal("ok", sys.SetSysset(set));
         Assert.Equal("Blue", sys.GetSysSet("蓝色").Rows[0]["value"]);
         Assert.NotEqual("Blue", sys.GetSysSet("标准").Rows[0]["value"]);
+        // 没有“标准”行时不再无限递归
+        SysData.WUpdate(new[] { "delete from style" });
+        Assert.Empty(sys.GetSysSet("红色").Rows);
     }
 
     [Fact]

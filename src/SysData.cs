@@ -334,12 +334,12 @@ namespace WelneLor
                             MyCommand.CommandText = sql1;
                             MyCommand.Connection = MyConn;
                             //判断是否为select
-                            if (sql1.TrimStart(new char[0]).Substring(0, 6).ToLower() == "select")
+                            if (sql1.TrimStart().Substring(0, 6).ToLower() == "select")
                             {
                                 MyDataAdapter.SelectCommand = MyCommand;
                             }
 
-                            if (sql1.TrimStart(new char[0]).Substring(0, 6).ToLower() != "select")
+                            if (sql1.TrimStart().Substring(0, 6).ToLower() != "select")
                             {
                                 MyCommand.ExecuteNonQuery();
                             }
@@ -348,7 +348,7 @@ namespace WelneLor
                     transaction.Commit();
                     DataTable _returntable = new DataTable();
                     _returntable.TableName = "ok";
-                    if (sql1 != null && sql1.TrimStart(new char[0]).Substring(0, 6).ToLower() == "select")
+                    if (sql1 != null && sql1.TrimStart().Substring(0, 6).ToLower() == "select")
                     {
                         MyDataAdapter.Fill(_returntable);
                     }

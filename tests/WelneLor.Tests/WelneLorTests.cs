@@ -9,9 +9,9 @@ using Xunit;
 // 各测试共用一个数据库文件和静态字段
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class WelneLorTests
 {
-    public JobTests()
+    public WelneLorTests()
     {
         // 每个测试都从脚本重建数据库
         File.Delete(AppDomain.CurrentDomain.BaseDirectory + "/Data/SysData.mdb");
